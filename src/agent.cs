@@ -4,6 +4,10 @@ using Unity.MLAgents.Sensors;
 
 public partial class agent : Agent
 {
+    Rigidbody rBody;
+    public Transform Target;
+    float distanceToTarget;
+
     void Start() {
         rBody = GetComponent<Rigidbody>();
     }
@@ -16,14 +20,13 @@ public partial class agent : Agent
 
         // Move the agent back to the start
         this.transform.localPosition = new Vector3(0f, 0.4f, -3.5f);
+        distanceToTarget = Vector3.Distance(this.transform.localPosition, Target.localPosition);
     }
 
     // Add observations to the NN.
     public override void CollectObservations(VectorSensor sensor) {
         sensor.AddObservation(Target.localPosition);
         sensor.AddObservation(this.transform.localPosition);
-        // This is computed in OnActionReceived, so it lags one action and holds the previous
-        // episode's last value at episode start.
         sensor.AddObservation(distanceToTarget);
     }
 
