@@ -2,7 +2,7 @@ using UnityEngine;
 using Unity.MLAgents;
 using Unity.MLAgents.Sensors;
 
-public partial class agent : Agent
+public class agent : Agent
 {
     Rigidbody rBody;
     public Transform Target;
