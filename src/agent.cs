@@ -38,7 +38,7 @@ public class agent : Agent
         else if (move == 1) this.transform.position += new Vector3(-0.1f, 0, 0);
         else if (move == 2) this.transform.position += new Vector3(0, 0, 0.1f);
         else if (move == 3) this.transform.position += new Vector3(0, 0, -0.1f);
-        else this.transform.position += new Vector3(0, 0, 0);
+        else this.transform.position += Vector3.zero;
 
         // Movement sets the position directly, so leftover physics velocity is cleared to stop
         // drift between steps.
